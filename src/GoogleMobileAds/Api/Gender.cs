@@ -1,0 +1,26 @@
+using System;
+using GoogleMobileAds.Common;
+
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Enum representing gender values for ad targeting.
+    /// </summary>
+    public enum Gender
+    {
+        /// <summary>
+        /// Unknown gender.
+        /// </summary>
+        Unknown = 0,
+
+        /// <summary>
+        /// Male gender.
+        /// </summary>
+        Male = 1,
+
+        /// <summary>
+        /// Female gender.
+        /// </summary>
+        Female = 2
+    }
+}

@@ -1,0 +1,13 @@
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common
+{
+    /// <summary>
+    /// Internal bridge that forwards purchase callbacks to an IInAppPurchaseHandler.
+    /// </summary>
+    internal interface IInAppPurchaseListener
+    {
+        void FireOnInAppPurchaseFinished(IInAppPurchaseResult result);
+        bool FireIsValidPurchase(string sku);
+    }
+}
