@@ -17,8 +17,7 @@ public class BulletController : MonoBehaviour {
 
 	void OnCollisionEnter(Collision col)
 	{
-		// Layer 11 is ground. Hitting it only deactivates the bullet, and that bullet is not
-		// returned to a pool.
+		// Layer 11 is ground. Hitting it deactivates the bullet and returns it to its pool.
 		if(col.gameObject.layer != 11) // not ground
 		{
 			// Layer 12 marks hero bullets, which go back to the player pool. Any other layer is
@@ -35,6 +34,10 @@ public class BulletController : MonoBehaviour {
 			}
 			Instantiate(hitParticles, transform.position, Quaternion.Euler(0, 90, 0));
 		}
+		else if(gameObject.layer == 12)
+			ReuseGameObject.listBulletPlayer.Add(gameObject);
+		else
+			ReuseGameObject.listBulletEnemy.Add(gameObject);
 
 		gameObject.SetActive(false);
 	}

@@ -93,7 +93,7 @@ public class GameManager : MonoBehaviour {
 	/// <summary>
 	/// Fills the reload slider in 0.25 s steps until it reaches 1. For example, with timeReload 2
 	/// the step is 0.125, so it takes 8 steps, about 2 s. It then refills the magazine from the
-	/// reserve.
+	/// reserve, with no more than the reserve holds.
 	/// </summary>
 	IEnumerator IEbeginReloadAmmo(int indexGun)
 	{
@@ -110,10 +110,12 @@ public class GameManager : MonoBehaviour {
 				reloadAmmo [indexGun] = false;
 				uiManager.sliderReloadAmmo [indexGun].value = 0;
 				uiManager.DoneReloadGun (indexGun);
-				currentAmmoGun [indexGun] = baseAmmoGun [indexGun];
-				// Reserve drops by a full baseAmmo even when it held less, so it can go below
-				// zero.
-				maxAmmoGun [indexGun] = maxAmmoGun [indexGun] - baseAmmoGun [indexGun];
+				// The magazine takes what the reserve holds, up to baseAmmo, so the reserve never
+				// goes below zero. Gun 0 reloads without one.
+				int refill = indexGun == 0 ? baseAmmoGun [indexGun] : Mathf.Min (baseAmmoGun [indexGun], maxAmmoGun [indexGun]);
+				currentAmmoGun [indexGun] = refill;
+				if (indexGun != 0)
+					maxAmmoGun [indexGun] = maxAmmoGun [indexGun] - refill;
 				SetTextAmmoGun (indexGun);
 			}
 			yield return new WaitForSeconds (0.25f);
@@ -161,12 +163,14 @@ public class GameManager : MonoBehaviour {
 	#endregion
 	#region Controller Next Scene
 	/// <summary>
-	/// Shows a full-screen ad and hides the banner, then stops spawning and the radar.
+	/// Shows a full-screen ad and hides the banner, then stops spawning and the radar, and
+	/// publishes the score to the leaderboard.
 	/// </summary>
 	public void GameOver()
 	{
 		MasterCenter_IOS.Instance.ShowAdmobAds ();
 		MasterCenter_IOS.Instance.HideBanner ();
+		MasterCenter_IOS.Instance.Leaderboard_Publish (score);
 		isStartGame = false;
 		panelGamePlay.SetActive (false);
 		panelGameOver.SetActive (true);

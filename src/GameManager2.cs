@@ -108,6 +108,7 @@ public class GameManager2 : MonoBehaviour {
     
     private void ShowAdApplovin()
     {
+		MasterCenter_IOS.Instance.ShowAppLovinInterstitial ();
     }
 
     private void ShowAdCB()
@@ -115,6 +116,7 @@ public class GameManager2 : MonoBehaviour {
     }
     private void ShowMoreApps()
     {
+		MasterCenter_IOS.Instance.ShowMoreGames ();
     }
 
 	public void onAttackClick(){

@@ -64,17 +64,17 @@ public class GrenadeController : MonoBehaviour
 			// The second loop clears it.
 			if (zombie != null && !zombie.isTakeDame )
 			{
-				// Only the x distance is used. Example: radius 5, distance 2.5 gives 100 - 70 *
-				// 0.5 = 65.
-				float distance = Mathf.Abs(location.x - zombie.transform.position.x);
-				// At distance zero the previous damage value is kept. That is dameBoom if this
-				// zombie is hit first, or the last computed value otherwise.
+				// Falls off with the distance from the blast. Example: radius 5, distance 2.5 gives
+				// 100 - 70 * 0.5 = 65.
+				float distance = Vector3.Distance(location, zombie.transform.position);
+				// Each zombie's damage is its own; at the very centre it takes the full damage.
+				float dame = damage;
 				if(distance != 0)
 				{
-					damage = 100 - 70 * (distance / radius);
+					dame = 100 - 70 * (distance / radius);
 				}
 
-				zombie.TakeDame(Mathf.RoundToInt(damage));
+				zombie.TakeDame(Mathf.RoundToInt(dame));
 				zombie.isTakeDame = true;
 			}
 

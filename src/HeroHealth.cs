@@ -24,8 +24,9 @@ public class HeroHealth : MonoBehaviour
 	// Giảm máu của hero khi bị đánh.
 	public void TakeDame(int _dam)
 	{
-		// Health is not clamped here, so it can go negative.
+		// Clamped as AddHealth does, so health never goes below 0.
 		currentHealth -= _dam;
+		currentHealth = Mathf.Clamp(currentHealth, 0, maxHealth);
 		gameManager.SetTextHealth(currentHealth);
 
 		// The isDie check makes GameOver run only once. Setting timeScale to 0 pauses the whole

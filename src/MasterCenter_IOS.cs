@@ -10,6 +10,7 @@ public class MasterCenter_IOS : MonoBehaviour {
 	private InterstitialAd AdmobInterstitial;
 	private string admobFullAdsId = "YOUR_ADMOB_INTERSTITIAL_ID";
 	private string admobBannerID = "YOUR_ADMOB_BANNER_ID";
+	private string leaderboardID = "YOUR_LEADERBOARD_ID";
 	private BannerView bannerView;
 	public static bool Init = false;
 
@@ -51,6 +52,12 @@ public class MasterCenter_IOS : MonoBehaviour {
 
 	public void ShowAppLovinInterstitial()
 	{
+		if(PurchaseHandle.iRemoveAds == 1)
+		{
+			return;
+		}
+		AppLovin.ShowInterstitial ();
+		AppLovin.PreloadInterstitial ();
 	}
 
 	public void ShowAdsFirst()
@@ -133,9 +140,11 @@ public class MasterCenter_IOS : MonoBehaviour {
 	#region Leaderboard
 	public void Leaderboard_Publish(int score)
 	{
+		Social.ReportScore (score, leaderboardID, success => {});
 	}
 	public void Leaderboard_ShowLeaderboard()
 	{
+		Social.ShowLeaderboardUI ();
 	}
 
 	public void GameCenter()
@@ -149,12 +158,16 @@ public class MasterCenter_IOS : MonoBehaviour {
 	}
 	public void ShareFacebook()
 	{
+		Application.OpenURL ("https://www.facebook.com/sharer/sharer.php?u=" + Uri.EscapeDataString (appURL));
 	}
 	public void ShareTwitter()
 	{
+		Application.OpenURL ("https://twitter.com/intent/tweet?url=" + Uri.EscapeDataString (appURL));
 	}
+	// Instagram has no web share link, so this opens its page.
 	public void ShareInstagram()
 	{
+		Application.OpenURL ("https://www.instagram.com/");
 	}
 	private string appURL = "https://play.google.com/store/apps/details?id=com.example.game";
 	#endregion

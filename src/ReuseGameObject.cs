@@ -11,7 +11,7 @@ public class ReuseGameObject : MonoBehaviour {
 	public static List<GameObject> listZombieSolider;
 	public static List<GameObject> listZombieMelty;
 	/// <summary>
-	/// The boss fields are never assigned in the code shown, so SpawnBoss instantiates them.
+	/// SpawnBoss keeps the first boss of each kind here, so later waves reuse it.
 	/// </summary>
 	public static GameObject bossGreen;
 	public static GameObject bossHires;

@@ -72,15 +72,15 @@ public class SpawnZombie : MonoBehaviour {
 		// The prefab name selects the pool, so renaming a prefab stops that type from spawning.
 		if (zombieBoss.name == "Boss_Zombie_Green") 
 		{
-			SpawnBoss (ReuseGameObject.bossGreen, zombieBoss);
+			SpawnBoss (ref ReuseGameObject.bossGreen, zombieBoss);
 		} 
 		else if (zombieBoss.name == "Boss_Zombie_Hires") 
 		{
-			SpawnBoss (ReuseGameObject.bossHires, zombieBoss);
+			SpawnBoss (ref ReuseGameObject.bossHires, zombieBoss);
 		}
 		else if (zombieBoss.name == "Boss_Zombie_Skeleton") 
 		{
-            SpawnBoss (ReuseGameObject.bossSkeleton, zombieBoss);
+            SpawnBoss (ref ReuseGameObject.bossSkeleton, zombieBoss);
 		}
 
 		// child
@@ -121,10 +121,10 @@ public class SpawnZombie : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Only the local parameter is assigned, so the static boss fields stay null and a boss is
-	/// instantiated every wave.
+	/// The first boss of a kind is instantiated and kept in its ReuseGameObject field, which later
+	/// waves reuse.
 	/// </summary>
-	void SpawnBoss(GameObject bossReuse , GameObject boss)
+	void SpawnBoss(ref GameObject bossReuse , GameObject boss)
 	{
 		if (bossReuse == null) {
 			 bossReuse = Instantiate (boss, listPointSpawn [0].position, listPointSpawn [0].rotation);

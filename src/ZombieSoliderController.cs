@@ -70,7 +70,8 @@ public class ZombieSoliderController : MonoBehaviour
 				nav.SetDestination (player.position);
 			}
 		}
-		else
+		// PlayDie disables the agent, so the nav.enabled check starts it only once.
+		else if(nav.enabled)
 		{
 			StartCoroutine(PlayDie());
 		}
