@@ -92,7 +92,7 @@ public static class GameScene
 		Box(z, 1, 2, 1, 1);
 		if (melee) Box(z, 2.4f, 2, 2.4f, 1, true);
 		z.AddComponent<NavMeshAgent>().speed = speed;
-		z.AddComponent<Animator>().AddClip("Attack", 1, (0.5f, "DoDamage"));
+		z.AddComponent<Animator>();
 		Add<ZombieHealth>(z, "maxHealth", health, "textHealth", Obj("HealthText", 0, 2.5f, 0, z).AddComponent<TextMesh>());
 		return z;
 	}
@@ -133,6 +133,7 @@ public static class GameScene
 		GameObject Melee(string name, float health, float speed, int damage, int skill = -1)
 		{
 			var z = Zombie(name, health, speed, true);
+			z.GetComponent<Animator>().AddClip("Attack", 1, (0.5f, "DoDamage"));
 			if (skill < 0) Add<ZombieController>(z, "zombieDam", damage);
 			else
 			{

@@ -35,7 +35,7 @@ public class JobTests : GameTest
 		Assert.Equal(0, SpawnZombie.currentZombie);
 		Play("wait 3.1");
 		Assert.Equal(5, SpawnZombie.currentZombie);
-		Assert.Equal(wave.OrderBy(z => z.GetHashCode()), All<ZombieHealth>().OrderBy(z => z.GetHashCode()));
+		Assert.Equal(wave.ToHashSet(), All<ZombieHealth>().ToHashSet());
 	}
 
 	[Fact]
@@ -256,6 +256,7 @@ public class JobTests : GameTest
 	public void RemovingAdsNeedsAPaymentAndIsSaved()
 	{
 		string bought = Play("buy");
+		Assert.Contains("Purchasing product asychronously: 'removeads'", bought);
 		Assert.Contains("OnPurchaseFailed", bought);
 		Assert.Equal(0, PurchaseHandle.iRemoveAds);
 		Assert.True(GameScene.RemoveAdsButtons[0].activeSelf);

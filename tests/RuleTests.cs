@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -16,6 +17,17 @@ public class RuleTests : GameTest
 		Play("prev", "fire", "stop", "wait 1.8");
 		Assert.Equal("12/---", Ammo(0));
 		Assert.Equal(0, GameScene.Manager.maxAmmoGun[0]);
+	}
+
+	[Fact]
+	public void ComboWavesPairEachBossWithItsChildType()
+	{
+		Engine.Set(GameScene.Spawner, "isUseCombo", true);
+		Play("start", "wait 3.1");
+		string[] names = All<ZombieHealth>().Select(z => z.gameObject.name.Replace("(Clone)", "")).ToArray();
+		string[][] combos = { new[] { "Boss_Zombie_Green", "ZombieGreen" }, new[] { "Boss_Zombie_Hires", "ZombieMelty" }, new[] { "Boss_Zombie_Skeleton", "ZombieSolider" } };
+		string[] combo = combos.Single(c => c[0] == names[0]);
+		Assert.Equal(new[] { combo[0], combo[1], combo[1], combo[1], combo[1] }, names);
 	}
 
 	[Fact]

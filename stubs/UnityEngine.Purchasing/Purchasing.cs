@@ -10,8 +10,8 @@ namespace UnityEngine.Purchasing
 {
 	public enum ProductType { Consumable, NonConsumable, Subscription }
 	public enum PurchaseProcessingResult { Complete, Pending }
-	public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+	public enum PurchaseFailureReason { PaymentDeclined }
+	public enum InitializationFailureReason { PurchasingUnavailable }
 
 	public interface IPurchasingModule { }
 	public interface IStoreExtension { }
@@ -71,7 +71,6 @@ namespace UnityEngine.Purchasing
 	{
 		readonly List<Product> list;
 		internal ProductCollection(List<Product> list) { this.list = list; }
-		public Product[] all => list.ToArray();
 		public Product WithID(string id) => list.FirstOrDefault(p => p.definition.id == id);
 	}
 

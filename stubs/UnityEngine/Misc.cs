@@ -51,20 +51,20 @@ namespace UnityEngine
 			=> new AudioClip { name = name, length = (float)lengthSamples / frequency };
 	}
 
+	/// <summary>No sound device: playing a clip makes no sound.</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = clip != null;
-		public void Stop() => isPlaying = false;
+		public void Play() { }
+		public void Stop() { }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 	}
 
+	/// <summary>No renderer: effects draw nothing.</summary>
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public class TextMesh : Component
@@ -84,7 +84,7 @@ namespace UnityEngine
 		public Texture2D(int width, int height) { }
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { MiddleLeft, MiddleCenter }
 	public class GUIStyleState
 	{
 		public Color textColor;
@@ -128,7 +128,7 @@ namespace UnityEngine
 		public static float realtimeSinceStartup { get; internal set; }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { None, Escape }
 	public static class Input
 	{
 		public static bool GetKeyDown(KeyCode key) => Engine.keys.Contains(key);
@@ -140,7 +140,7 @@ namespace UnityEngine
 		public static bool lockCursor;
 	}
 
-	public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, Android, LinuxPlayer }
+	public enum RuntimePlatform { OSXPlayer, IPhonePlayer, LinuxPlayer }
 	public static class Application
 	{
 		public static int targetFrameRate;
