@@ -82,18 +82,14 @@ namespace UnityEngine
 
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
 		{
-			int key = Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2);
-			if (ignore) ignored.Add(key);
-			else ignored.Remove(key);
+			if (ignore) ignored.Add(Pair(layer1, layer2));
+			else ignored.Remove(Pair(layer1, layer2));
 		}
 
-		static bool Ignored(Collider a, Collider b)
-		{
-			int l1 = a.gameObject.layer, l2 = b.gameObject.layer;
-			return ignored.Contains(Math.Min(l1, l2) * 32 + Math.Max(l1, l2));
-		}
+		static int Pair(int layer1, int layer2) => Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2);
+		static bool Ignored(Collider a, Collider b) => ignored.Contains(Pair(a.gameObject.layer, b.gameObject.layer));
 
-		static IEnumerable<Collider> All(int mask) => Engine.Live().SelectMany(g => g.GetComponents<Collider>())
+		static IEnumerable<Collider> All(int mask) => Object.FindObjectsOfType<Collider>()
 			.Where(c => c.enabled && (mask >> c.gameObject.layer & 1) != 0);
 
 		static bool Valid(Collider c) => c.enabled && c.gameObject.activeInHierarchy;
@@ -149,12 +145,12 @@ namespace UnityEngine
 		/// <summary>Moves bodies and agents, then sends the contact messages of this step.</summary>
 		internal static void Step(float dt)
 		{
-			foreach (var body in Engine.Live().SelectMany(g => g.GetComponents<Rigidbody>()).Where(b => !b.isKinematic).ToList())
+			foreach (var body in Object.FindObjectsOfType<Rigidbody>().Where(b => !b.isKinematic))
 			{
 				if (body.useGravity) body.velocity += gravity * dt;
 				body.transform.position += body.velocity * dt;
 			}
-			foreach (var agent in Engine.Live().SelectMany(g => g.GetComponents<NavMeshAgent>()).ToList())
+			foreach (var agent in Object.FindObjectsOfType<NavMeshAgent>())
 				if (agent.enabled) agent.Move(dt);
 			var colliders = All(-1).ToList();
 			var now = new HashSet<(Collider, Collider)>();
