@@ -26,7 +26,9 @@ public class BonusController : MonoBehaviour
 			gameManager.AddGenade(3);
 			break;
 		case 3: // Kit hồi máu
-			col.gameObject.GetComponent<HeroHealth>().AddHealth(40);
+			HeroHealth heroHealth = col.gameObject.GetComponent<HeroHealth>();
+			if(heroHealth != null)
+				heroHealth.AddHealth(40);
 			break;
 		}
 		Destroy(gameObject);

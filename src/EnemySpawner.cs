@@ -26,7 +26,7 @@ public class EnemySpawner : MonoBehaviour {
 		{
 			if(Time.time>timetemp+timeSpawn){
 				timetemp = Time.time;
-				Instantiate(Objectman[index],	transform.position+new Vector3(Random.Range(-radius,radius),transform.position.y,Random.Range(-radius,radius)),Quaternion.identity);
+				Instantiate(Objectman[index],	transform.position+new Vector3(Random.Range(-radius,radius),0,Random.Range(-radius,radius)),Quaternion.identity);
 			}
 		}
 	}

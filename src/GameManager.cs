@@ -70,7 +70,7 @@ public class GameManager : MonoBehaviour {
 		}
 		// A magazine at 0 here means the earlier reload was skipped for lack of reserve, so new
 		// reserve restarts it.
-		if (currentAmmoGun [indexGun] == 0) {
+		if (currentAmmoGun [indexGun] == 0 && !reloadAmmo [indexGun]) {
 			StartCoroutine (IEbeginReloadAmmo (indexGun));
 		}
 	}

@@ -79,7 +79,7 @@ public class ZombieSoliderController : MonoBehaviour
 
 	void FixedUpdate()
 	{
-		if((player.position - transform.position).magnitude <= distanceShoot)
+		if(!m_EnemyHealth.isDie && (player.position - transform.position).magnitude <= distanceShoot)
 		{
 			shootRay.origin = pointFireBullet.transform.position;
 			// The ray starts at the muzzle, but its direction comes from the body's position.

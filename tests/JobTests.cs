@@ -177,6 +177,11 @@ public class JobTests : GameTest
 		Assert.Equal("6", GameScene.GrenadeText.text);
 		Assert.Equal("70", HeroHealth);
 		Assert.Empty(All<BonusController>());
+		// Anything else that walks into a health kit uses it up and heals no one.
+		Physics.IgnoreLayerCollision(GameScene.Enemy, GameScene.Pickup, false);
+		Play("put HealthKit 5 5", "put ZombieGreen 5 5", "wait 0.1");
+		Assert.Empty(All<BonusController>());
+		Assert.Equal("70", HeroHealth);
 	}
 
 	[Fact]
@@ -274,10 +279,12 @@ public class JobTests : GameTest
 	[Fact]
 	public void TheTimedSpawnerKeepsUpToItsEnemyCount()
 	{
-		Play("put Spawner 10 10", "wait 2.9");
+		Play("put Spawner 10 10");
+		All<EnemySpawner>()[0].transform.position = new Vector3(10, 2, 10);
+		Play("wait 2.9");
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Skeleton"));
 		Play("wait 0.2");
-		Assert.Single(GameObject.FindGameObjectsWithTag("Skeleton"));
+		Assert.Equal(2, Assert.Single(GameObject.FindGameObjectsWithTag("Skeleton")).transform.position.y);
 		Play("wait 12");
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Skeleton").Length);
 	}
