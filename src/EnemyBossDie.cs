@@ -9,7 +9,7 @@ public class EnemyBossDie : CharacterDie {
 	{	
 		DropItem ();
 
-		GameManager2 gameManager =  (GameManager2)FindObjectOfType(typeof(GameManager2)) ;
+		GameManager2 gameManager =  FindObjectOfType<GameManager2>() ;
 		if(gameManager)
 		{
 			gameManager.Score += score;
@@ -27,7 +27,7 @@ public class EnemyBossDie : CharacterDie {
 			int index =  UnityEngine.Random.Range(0,ItemDropAfterDead.Length);
 			if(ItemDropAfterDead[index]!=null)
 			{
-				GameObject obj = (GameObject) Instantiate(ItemDropAfterDead[index],gameObject.transform.position+Vector3.up*2f,gameObject.transform.rotation);
+				GameObject obj = Instantiate(ItemDropAfterDead[index],gameObject.transform.position+Vector3.up*2f,gameObject.transform.rotation);
 				if(obj.GetComponent<Rigidbody>())
 				{
 					obj.GetComponent<Rigidbody>().AddForce((-transform.forward+Vector3.up)*100f);

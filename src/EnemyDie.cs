@@ -14,7 +14,7 @@ public class EnemyDie : CharacterDie {
 			int index =  UnityEngine.Random.Range(0,ItemDropAfterDead.Length);
 			if(ItemDropAfterDead[index]!=null)
 			{
-				GameObject obj = (GameObject) Instantiate(ItemDropAfterDead[index],gameObject.transform.position+Vector3.up*2f,gameObject.transform.rotation);
+				GameObject obj = Instantiate(ItemDropAfterDead[index],gameObject.transform.position+Vector3.up*2f,gameObject.transform.rotation);
 				if(obj.GetComponent<Rigidbody>())
 				{
 					obj.GetComponent<Rigidbody>().AddForce((-transform.forward+Vector3.up)*100f);
@@ -25,14 +25,14 @@ public class EnemyDie : CharacterDie {
 			}
 		}
 
-		GameManager2 gameManager =  (GameManager2)FindObjectOfType(typeof(GameManager2)) ;
+		GameManager2 gameManager =  FindObjectOfType<GameManager2>() ;
 		if(gameManager)
 		{
 			gameManager.Score += score;
 		}
 		
 		// Quest progress is reported only when a PlayerQuestManager exists in the scene.
-		PlayerQuestManager questManager = (PlayerQuestManager) FindObjectOfType(typeof(PlayerQuestManager));
+		PlayerQuestManager questManager = FindObjectOfType<PlayerQuestManager>();
 		if(questManager)
 			questManager.ReadEventMessage("zombie1killed");
 

@@ -120,7 +120,7 @@ public class GameManager2 : MonoBehaviour {
     }
 
 	public void onAttackClick(){
-		var character =  (PlayerCharacterController)FindObjectOfType(typeof(PlayerCharacterController));
+		var character =  FindObjectOfType<PlayerCharacterController>();
 		if(character){
 			
 			character.onFire=true;
@@ -128,7 +128,7 @@ public class GameManager2 : MonoBehaviour {
 	}
 	
 	public void onSpecialAttackClick(){
-		var character =  (PlayerCharacterController)FindObjectOfType(typeof(PlayerCharacterController));
+		var character =  FindObjectOfType<PlayerCharacterController>();
 		if(character){
 			
 			character.onFire1=true;

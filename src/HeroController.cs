@@ -262,7 +262,7 @@ public class HeroController : MonoBehaviour
 		}
 		else
 		{
-			GameObject spawnPrefab = Instantiate(bullet, positionSpawn.position, fireDirection[indexDirec].transform.rotation) as GameObject;
+			GameObject spawnPrefab = Instantiate(bullet, positionSpawn.position, fireDirection[indexDirec].transform.rotation);
 			spawnPrefab.GetComponent<BulletController>().dame = dameGun[indexCurrentGun];
 		}
 
@@ -305,7 +305,7 @@ public class HeroController : MonoBehaviour
 		}
 		else
 		{
-			GameObject spawnNoPrefab = Instantiate(genade, pointThrowGenade.transform.position, transform.rotation) as GameObject;
+			GameObject spawnNoPrefab = Instantiate(genade, pointThrowGenade.transform.position, transform.rotation);
 			spawnNoPrefab.GetComponent<Rigidbody>().velocity = move * 5 + new Vector3(0,5,0);
 		}
 		// The grenade count is decreased after the grenade is spawned, not when the button is

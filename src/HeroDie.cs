@@ -8,7 +8,7 @@ public class HeroDie : CharacterDie {
 	public override void OnDead()
 	{
 
-		GameManager2 gameManager =  (GameManager2)FindObjectOfType(typeof(GameManager2)) ;
+		GameManager2 gameManager =  FindObjectOfType<GameManager2>() ;
 		if(gameManager)
 		{
 			gameManager.GameEvent("endgame");

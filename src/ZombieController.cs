@@ -157,7 +157,7 @@ public class ZombieController : MonoBehaviour
 		if(isBoss)
 		{
 			int i = Random.Range(0, item.Length);
-			GameObject ite = Instantiate(item[i], new Vector3(transform.position.x, 1, transform.position.z), item[i].transform.rotation) as GameObject;
+			GameObject ite = Instantiate(item[i], new Vector3(transform.position.x, 1, transform.position.z), item[i].transform.rotation);
 			// The dropped pickup disappears after 30 seconds if nobody collects it.
 			Destroy(ite, 30f);
 		}

@@ -132,7 +132,7 @@ public class ZombieSoliderController : MonoBehaviour
 		}
 		else
 		{
-			GameObject spawnPrefab = Instantiate(bulletEnemy, positionSpawn.position, fireDirection.transform.rotation) as GameObject;
+			GameObject spawnPrefab = Instantiate(bulletEnemy, positionSpawn.position, fireDirection.transform.rotation);
 			spawnPrefab.GetComponent<BulletController>().dame = zombieDam;
 		}
 
