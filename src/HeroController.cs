@@ -37,7 +37,7 @@ public class HeroController : MonoBehaviour
 	/// Alternates between the two pistol barrels. It is taken modulo 2 before each use, so it stays
 	/// in range as it grows.
 	/// </summary>
-	private int i;
+	private int indexPistol;
 	private int currentHealth;
 	/// <summary>
 	/// Zero means the gun is ready. Any other value is time elapsed since the last shot, and it
@@ -214,9 +214,9 @@ public class HeroController : MonoBehaviour
 		switch(indexCurrentGun)
 		{
 		case 0:
-			i = i % 2;
-			SpawnBullet(firePointPistol[i], 1 , lightGunPistol[i],true);
-			i++;
+			indexPistol = indexPistol % 2;
+			SpawnBullet(firePointPistol[indexPistol], 1 , lightGunPistol[indexPistol],true);
+			indexPistol++;
 			break;
 		case 1:
 			SpawnBullet(firePoint21[0],0, lightGun21 ,true);
@@ -305,8 +305,8 @@ public class HeroController : MonoBehaviour
 		}
 		else
 		{
-			GameObject spawnNoPrefab = Instantiate(genade, pointThrowGenade.transform.position, transform.rotation);
-			spawnNoPrefab.GetComponent<Rigidbody>().velocity = move * 5 + new Vector3(0,5,0);
+			GameObject spawnPrefab = Instantiate(genade, pointThrowGenade.transform.position, transform.rotation);
+			spawnPrefab.GetComponent<Rigidbody>().velocity = move * 5 + new Vector3(0,5,0);
 		}
 		// The grenade count is decreased after the grenade is spawned, not when the button is
 		// pressed.

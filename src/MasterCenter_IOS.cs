@@ -26,11 +26,11 @@ public class MasterCenter_IOS : MonoBehaviour {
 		} else {
 			DontDestroyOnLoad (gameObject);
 			master = this;
-			Inializate ();
+			Initialize ();
 		}
 	}
 
-	private void Inializate()
+	private void Initialize()
 	{	
 		// With ads removed, no ad SDK or ad is set up, so AdmobInterstitial and bannerView stay
 		// null.

@@ -24,14 +24,14 @@ public class ScrollbarController : MonoBehaviour, IEndDragHandler, IBeginDragHan
 	void Update () {
 		
 	}
-	public void OnBeginDrag(PointerEventData even)
+	public void OnBeginDrag(PointerEventData eventData)
 	{
 		// The scroll cannot change guns while the hero is firing.
 		if (!HeroController.isDuringFire) {
 			valueOfScrollBar = scroll.horizontalNormalizedPosition;
 		}
 	}
-	public void OnEndDrag(PointerEventData even)
+	public void OnEndDrag(PointerEventData eventData)
 	{
 		if (!HeroController.isDuringFire) {
 			SetValueScroll ();

@@ -157,9 +157,9 @@ public class ZombieController : MonoBehaviour
 		if(isBoss)
 		{
 			int i = Random.Range(0, item.Length);
-			GameObject ite = Instantiate(item[i], new Vector3(transform.position.x, 1, transform.position.z), item[i].transform.rotation);
+			GameObject itemDrop = Instantiate(item[i], new Vector3(transform.position.x, 1, transform.position.z), item[i].transform.rotation);
 			// The dropped pickup disappears after 30 seconds if nobody collects it.
-			Destroy(ite, 30f);
+			Destroy(itemDrop, 30f);
 		}
 		yield return new WaitForSeconds(2f);
 		gameObject.SetActive(false);
