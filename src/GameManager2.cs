@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Collections.Generic;
 using CodX.VJoy;
 
 public class GameManager2 : MonoBehaviour {
@@ -12,8 +11,6 @@ public class GameManager2 : MonoBehaviour {
 	public int Score=0;
 	[NonSerialized]
 	public bool Playing;
-
-	private static Dictionary<string,int> af;
 
 	public GameObject panelCamera;
 	public GameObject panelControls;
